@@ -28,7 +28,9 @@ namespace SolteLio
 
                 // If the data file cannot be filled, the status becomes "Control" and the form
                 // closes.
+                this.dataGridView1.DataSource = null;
                 this.kifutableTableAdapter.Fill(this.kifutempDataSet.kifutable);
+                this.dataGridView1.DataSource = this.kifutableBindingSource;
                 label_filename.Text = PrefData.CurrentDBFilePath;            
             } catch {
                 MessageBox.Show("データファイルが正しくありません");
@@ -44,7 +46,7 @@ namespace SolteLio
                     pictureBox1.Image = null;
                 }
                 if (PrefData.BackgroundType == 1) {
-                    pictureBox1.Image = Image.FromFile(System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\ebi.jpg");
+                    pictureBox1.Image = Image.FromFile(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ebi.jpg"));
                 }
                 if (PrefData.BackgroundType == 2 && PrefData.BackgroudPicPath != "") {
                     pictureBox1.Image = Image.FromFile(PrefData.BackgroudPicPath);
@@ -139,7 +141,7 @@ namespace SolteLio
                     pictureBox1.Image = null;
                 }
                 if (PrefData.BackgroundType == 1) {
-                    pictureBox1.Image = Image.FromFile(System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\ebi.jpg");
+                    pictureBox1.Image = Image.FromFile(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ebi.jpg"));
                 }
                 if (PrefData.BackgroundType == 2 && PrefData.BackgroudPicPath != "") {
                     pictureBox1.Image = Image.FromFile(PrefData.BackgroudPicPath);
@@ -198,7 +200,7 @@ namespace SolteLio
             string aten = "";
             string kin = "";
             try {
-                kin = (string)dataGridView1[4, dataGridView1.CurrentRow.Index].Value;
+                kin = (string)dataGridView1[4, dataGridView1.CurrentRow.Index].Value ?? "";
             } catch {
                 kin = "";
             }
@@ -359,13 +361,14 @@ namespace SolteLio
 
         private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            e.Graphics.ResetTransform();
             Image backimg = null;
             // The background is reloaded for every page and stretched over the full page bounds. A
             // load failure shows a message but the text still prints.
             if (PrefData.BackgroundType > 0) {
                 try {
                     if (PrefData.BackgroundType == 1) {
-                        backimg = Image.FromFile(System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\ebi.jpg");
+                        backimg = Image.FromFile(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ebi.jpg"));
                     }
                     if (PrefData.BackgroundType == 2 && PrefData.BackgroudPicPath != "") {
                         backimg = Image.FromFile(PrefData.BackgroudPicPath);

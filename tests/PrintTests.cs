@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Windows.Forms;
+using SolteLio;
+using Xunit;
+
+public class PrintTests
+{
+    FormBase form;
+    DataGridView grid;
+
+    public PrintTests()
+    {
+        Ui.LoadPrefData();
+        Ui.NewDataFile();
+        form = Ui.Open();
+        DataFileTests.AddRow(form, "山田", "12345", true);
+        DataFileTests.AddRow(form, "会社;鈴木", "寸志", false);
+        DataFileTests.AddRow(form, "佐藤", "3000", true);
+        grid = Ui.Field<DataGridView>(form, "dataGridView1");
+    }
+
+    // The button's handler counts the pages; its page-setup dialog is closed, and the document is
+    // then printed to a preview.
+    int PagesPrintedBy(string button)
+    {
+        Ui.Answer(new List<string>(), null, () => Ui.Click(form, button));
+        PrintDocument document = Ui.Field<PrintDocument>(form, "printDocument1");
+        PreviewPrintController preview = new PreviewPrintController();
+        document.PrintController = preview;
+        document.Print();
+        return preview.GetPreviewPageInfo().Length;
+    }
+
+    [Fact]
+    public void AllPrintGivesAPagePerDataRowAndCheckPrintAPagePerTickedRow()
+    {
+        Assert.Equal(3, PagesPrintedBy("button_allPrint_Click"));
+        Assert.Equal(2, PagesPrintedBy("button_checkPrint_Click"));
+        Ui.Close(form);
+    }
+
+    [Fact]
+    public void AllCheckAndClearAllMarkEveryDataRowAndLeaveTheNewEntryRowAlone()
+    {
+        Ui.Click(form, "buttonAllCheck_Click");
+        Assert.Equal(new object[] { true, true, true, null }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+        Ui.Click(form, "buttonClearAll_Click");
+        Assert.Equal(new object[] { false, false, false, null }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+        Ui.Close(form);
+    }
+
+    [Fact]
+    public void TheTitleMarksTheTrial()
+    {
+        Assert.EndsWith("(試用中)", form.Text);
+        Ui.Close(form);
+    }
+
+    [Theory]
+    [InlineData("12345", "壱万弐千参百四十五")]
+    [InlineData("100000", "十万")]
+    [InlineData("10", "十")]
+    [InlineData("1000", "壱千")]
+    [InlineData("12a", "")]
+    public void AmountsInDigitsBecomeKanjiNumerals(string amount, string kanji)
+    {
+        Assert.Equal(kanji, Ui.Call(form, "kansuuji", amount));
+        Ui.Close(form);
+    }
+
+    [Fact]
+    public void ThePreviewDrawsEveryRowAndTheNewEntryRow()
+    {
+        using (Bitmap page = new Bitmap(227, 321))
+        using (Graphics graphics = Graphics.FromImage(page)) {
+            for (int row = 0; row < 4; row++) {
+                grid.CurrentCell = grid[2, row];
+                Ui.Call(form, "pictureBox1_Paint", form, new PaintEventArgs(graphics, new Rectangle(0, 0, 227, 321)));
+            }
+        }
+        Ui.Close(form);
+    }
+}
