@@ -87,6 +87,7 @@ public class DataFileTests
         Assert.Contains("データファイルが正しくありません", messages);
         Assert.Equal("Control", PrefData.ControlStatus);
         Assert.False(form.Visible);
+        Assert.Equal(exists, File.Exists(path));
         form.Dispose();
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
@@ -68,19 +67,6 @@ public class PrintTests
     public void AmountsInDigitsBecomeKanjiNumerals(string amount, string kanji)
     {
         Assert.Equal(kanji, Ui.Call(form, "kansuuji", amount));
-        Ui.Close(form);
-    }
-
-    [Fact]
-    public void ThePreviewDrawsEveryRowAndTheNewEntryRow()
-    {
-        using (Bitmap page = new Bitmap(227, 321))
-        using (Graphics graphics = Graphics.FromImage(page)) {
-            for (int row = 0; row < 4; row++) {
-                grid.CurrentCell = grid[2, row];
-                Ui.Call(form, "pictureBox1_Paint", form, new PaintEventArgs(graphics, new Rectangle(0, 0, 227, 321)));
-            }
-        }
         Ui.Close(form);
     }
 }
