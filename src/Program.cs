@@ -16,7 +16,7 @@ namespace SolteLio
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             PrefData.load();
-            string defaultConnectionString = Properties.Settings.Default.kifutempConnectionString;
+            string defaultConnectionString = (string)Properties.Settings.Default.Properties["kifutempConnectionString"].DefaultValue;
             do {
                 if (PrefData.CurrentDBFilePath == "") {
                     Properties.Settings.Default.kifutempConnectionString = defaultConnectionString;

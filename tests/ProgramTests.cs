@@ -10,7 +10,7 @@ using Xunit;
 public class ProgramTests
 {
     [Fact]
-    public void StartFallsBackToTheDefaultFileAndReloadsOnTheFileThatABottonChose()
+    public void StartFallsBackToTheDefaultFileAndReloadsOnTheFileThatAButtonChose()
     {
         Ui.LoadPrefData();
         string newFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mdb");
