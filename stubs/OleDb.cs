@@ -46,11 +46,11 @@ namespace System.Data.OleDb
 
     public class OleDbCommandBuilder
     {
-        internal SqliteCommandBuilder builder;
-
+        // The SQLite builder attaches itself to the adapter and makes its insert, update and
+        // delete commands.
         public OleDbCommandBuilder(OleDbDataAdapter adapter)
         {
-            builder = new SqliteCommandBuilder(adapter.adapter);
+            new SqliteCommandBuilder(adapter.adapter);
         }
     }
 }

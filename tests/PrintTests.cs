@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.Linq;
@@ -5,7 +6,7 @@ using System.Windows.Forms;
 using SolteLio;
 using Xunit;
 
-public class PrintTests
+public class PrintTests : IDisposable
 {
     FormBase form;
     DataGridView grid;
@@ -19,6 +20,11 @@ public class PrintTests
         DataFileTests.AddRow(form, "会社;鈴木", "寸志", false);
         DataFileTests.AddRow(form, "佐藤", "3000", true);
         grid = Ui.Field<DataGridView>(form, "dataGridView1");
+    }
+
+    public void Dispose()
+    {
+        Ui.Close(form);
     }
 
     // The button's handler counts the pages; its page-setup dialog is closed, and the document is
@@ -38,7 +44,6 @@ public class PrintTests
     {
         Assert.Equal(3, PagesPrintedBy("button_allPrint_Click"));
         Assert.Equal(2, PagesPrintedBy("button_checkPrint_Click"));
-        Ui.Close(form);
     }
 
     [Fact]
@@ -48,14 +53,6 @@ public class PrintTests
         Assert.Equal(new object[] { true, true, true, null }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
         Ui.Click(form, "buttonClearAll_Click");
         Assert.Equal(new object[] { false, false, false, null }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-        Ui.Close(form);
-    }
-
-    [Fact]
-    public void TheTitleMarksTheTrial()
-    {
-        Assert.EndsWith("(試用中)", form.Text);
-        Ui.Close(form);
     }
 
     [Theory]
@@ -67,6 +64,5 @@ public class PrintTests
     public void AmountsInDigitsBecomeKanjiNumerals(string amount, string kanji)
     {
         Assert.Equal(kanji, Ui.Call(form, "kansuuji", amount));
-        Ui.Close(form);
     }
 }

@@ -53,14 +53,9 @@ static class Ui
     {
         string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mdb");
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "kifutemp.mdb"), path);
-        UseDataFile(path);
-        return path;
-    }
-
-    public static void UseDataFile(string path)
-    {
         PrefData.CurrentDBFilePath = path;
         SolteLio.Properties.Settings.Default.kifutempConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + ";Persist Security Info=True";
+        return path;
     }
 
     /// <summary>
