@@ -265,17 +265,17 @@ namespace SolteLio
         }
 
         /// <summary>
-        /// Converts a string of ASCII-style digits into formal kanji numerals, e.g. "12345" gives
-        /// 壱万弐千参百四十五 and "100000" gives 十万. It returns "" for empty input or for any non-digit
-        /// character, and callers then print the raw text instead. The place characters in tistr
-        /// cover positions 2 to 8, so eight digits is the longest input handled.
+        /// Converts a string of digits, half- or full-width, into formal kanji numerals, e.g. "12345"
+        /// gives 壱万弐千参百四十五 and "100000" gives 十万. It returns "" for empty input, for any
+        /// non-digit character or for more than eight digits (the place characters in tistr cover
+        /// positions 2 to 8), and callers then print the raw text instead.
         /// </summary>
         private string kansuuji(string inStr)
         {
             string retStr = "";
             string icstr = "壱弐参四五六七八九";
             string tistr = "十百千万十百千";
-            if (inStr.Length == 0) return retStr; 
+            if (inStr.Length == 0 || inStr.Length > tistr.Length + 1) return retStr;
             int inint;
             for (int i = 0; i < inStr.Length; i++) {
                 if (!(Char.IsDigit(inStr,i))) return retStr;
@@ -283,7 +283,7 @@ namespace SolteLio
             // Walks from the last digit (i = 1, ones) towards the first, prepending each part, so
             // the result ends up in reading order.
             for(int i = 1;i <= inStr.Length;i++){
-                inint = int.Parse(inStr.Substring(inStr.Length - i, 1));
+                inint = (int)Char.GetNumericValue(inStr, inStr.Length - i);
                 if (inint != 0) {
                     // A 1 in the tens, hundreds, ten-thousands or hundred-thousands place is
                     // written with the place character alone, e.g. "10" gives 十, not 壱十. A 1 in

@@ -60,6 +60,8 @@ public class PrintTests : IDisposable
     [InlineData("100000", "十万")]
     [InlineData("10", "十")]
     [InlineData("1000", "壱千")]
+    [InlineData("１２３４５", "壱万弐千参百四十五")]
+    [InlineData("123456789", "")]
     [InlineData("12a", "")]
     public void AmountsInDigitsBecomeKanjiNumerals(string amount, string kanji)
     {
