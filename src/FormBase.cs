@@ -136,6 +136,7 @@ namespace SolteLio
             Version ver = asm.GetName().Version;
             if (licenseCheck.checkKey()) this.Text = "寄付奉加印刷YM ver." + ver.Major + "." + ver.Minor;
             else this.Text = "寄付奉加印刷YM ver." + ver.Major + "." + ver.Minor + "(試用中)";
+            Image oldImage = pictureBox1.Image;
             try {
                 if (PrefData.BackgroundType == 0) {
                     pictureBox1.Image = null;
@@ -149,6 +150,7 @@ namespace SolteLio
             } catch {
                 MessageBox.Show("背景ファイルの読み込みに失敗しました");
             }
+            if (oldImage != null && oldImage != pictureBox1.Image) oldImage.Dispose();
             pictureBox1.Refresh();
         }
 
@@ -262,6 +264,8 @@ namespace SolteLio
                 e.Graphics.ScaleTransform(1, (rc2ratio / rc3ratio), System.Drawing.Drawing2D.MatrixOrder.Append);
                 e.Graphics.DrawString(atlist[atlist.Length - 1], printFont2, blackBrush, rcText3, sf4);
             }
+            printFont1.Dispose(); printFont2.Dispose(); printFont3.Dispose(); blackBrush.Dispose();
+            sf1.Dispose(); sf2.Dispose(); sf3.Dispose(); sf4.Dispose();
         }
 
         /// <summary>
@@ -377,6 +381,7 @@ namespace SolteLio
                     MessageBox.Show("背景ファイルの読み込みに失敗しました");
                 }
                 if (backimg != null) e.Graphics.DrawImage(backimg, e.PageBounds);
+                if (backimg != null) backimg.Dispose();
             }
             // The preview box is 321 pixels tall, so every preview coordinate is multiplied by
             // page height / 321 to map the same layout onto the paper. For example, a page 1100
@@ -479,6 +484,8 @@ namespace SolteLio
                     checkLine++;
                     printPage++;
             }
+            printFont1.Dispose(); printFont2.Dispose(); printFont3.Dispose(); blackBrush.Dispose();
+            sf1.Dispose(); sf2.Dispose(); sf3.Dispose(); sf4.Dispose();
         }
 
         /// <summary>

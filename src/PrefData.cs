@@ -43,6 +43,7 @@ namespace SolteLio
                 // Cast fails if the value was stored as anything but a DWord. Any failure here
                 // jumps to the catch block and resets every field, not just the bad one.
                 BackgroundType  = (Int32)RegKey0.GetValue("BackgroundType", 1);
+                RegKey0.Close();
 
             }
             catch
@@ -78,6 +79,7 @@ namespace SolteLio
             RegKey0.SetValue("BackgroundPicPath", BackgroudPicPath, RegistryValueKind.String);
             // Written as a DWord so that the Int32 cast in load matches.
             RegKey0.SetValue("BackgroundType", BackgroundType, RegistryValueKind.DWord);
+            RegKey0.Close();
 
         }
     }
