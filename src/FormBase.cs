@@ -380,8 +380,10 @@ namespace SolteLio
                 } catch {
                     MessageBox.Show("背景ファイルの読み込みに失敗しました");
                 }
-                if (backimg != null) e.Graphics.DrawImage(backimg, e.PageBounds);
-                if (backimg != null) backimg.Dispose();
+                if (backimg != null) {
+                    e.Graphics.DrawImage(backimg, e.PageBounds);
+                    backimg.Dispose();
+                }
             }
             // The preview box is 321 pixels tall, so every preview coordinate is multiplied by
             // page height / 321 to map the same layout onto the paper. For example, a page 1100
