@@ -48,8 +48,8 @@ namespace SolteLio
                 if (PrefData.BackgroundType == 1) {
                     pictureBox1.Image = Image.FromFile(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ebi.jpg"));
                 }
-                if (PrefData.BackgroundType == 2 && PrefData.BackgroudPicPath != "") {
-                    pictureBox1.Image = Image.FromFile(PrefData.BackgroudPicPath);
+                if (PrefData.BackgroundType == 2 && PrefData.BackgroundPicPath != "") {
+                    pictureBox1.Image = Image.FromFile(PrefData.BackgroundPicPath);
                 }
             } catch {
                 MessageBox.Show("背景ファイルの読み込みに失敗しました");
@@ -144,8 +144,8 @@ namespace SolteLio
                 if (PrefData.BackgroundType == 1) {
                     pictureBox1.Image = Image.FromFile(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ebi.jpg"));
                 }
-                if (PrefData.BackgroundType == 2 && PrefData.BackgroudPicPath != "") {
-                    pictureBox1.Image = Image.FromFile(PrefData.BackgroudPicPath);
+                if (PrefData.BackgroundType == 2 && PrefData.BackgroundPicPath != "") {
+                    pictureBox1.Image = Image.FromFile(PrefData.BackgroundPicPath);
                 }
             } catch {
                 MessageBox.Show("背景ファイルの読み込みに失敗しました");
@@ -374,8 +374,8 @@ namespace SolteLio
                     if (PrefData.BackgroundType == 1) {
                         backimg = Image.FromFile(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ebi.jpg"));
                     }
-                    if (PrefData.BackgroundType == 2 && PrefData.BackgroudPicPath != "") {
-                        backimg = Image.FromFile(PrefData.BackgroudPicPath);
+                    if (PrefData.BackgroundType == 2 && PrefData.BackgroundPicPath != "") {
+                        backimg = Image.FromFile(PrefData.BackgroundPicPath);
                     }
                 } catch {
                     MessageBox.Show("背景ファイルの読み込みに失敗しました");

@@ -23,7 +23,7 @@ namespace SolteLio
             radioButton_none.Checked = (PrefData.BackgroundType == 0);
             radioButton_standard.Checked = (PrefData.BackgroundType == 1);
             radioButton_file.Checked = (PrefData.BackgroundType == 2);
-            textBox_picPath.Text = PrefData.BackgroudPicPath;
+            textBox_picPath.Text = PrefData.BackgroundPicPath;
             textBox_key1.Text = PrefData.keyString1;
             textBox_key2.Text = PrefData.keyString2;
             textBox_key3.Text = PrefData.keyString3;
@@ -52,7 +52,7 @@ namespace SolteLio
             if (radioButton_none.Checked) PrefData.BackgroundType = 0;
             if (radioButton_standard.Checked) PrefData.BackgroundType = 1;
             if (radioButton_file.Checked) PrefData.BackgroundType = 2;
-            PrefData.BackgroudPicPath = textBox_picPath.Text;
+            PrefData.BackgroundPicPath = textBox_picPath.Text;
             PrefData.keyString1 = textBox_key1.Text;
             PrefData.keyString2 = textBox_key2.Text;
             PrefData.keyString3 = textBox_key3.Text;

@@ -18,7 +18,7 @@ namespace SolteLio
         public static string keyString3;
         public static string keyString4;
 
-        public static string BackgroudPicPath = "";
+        public static string BackgroundPicPath = "";
         public static int BackgroundType = 1;
 
         public static void load()
@@ -39,7 +39,7 @@ namespace SolteLio
                 keyString3 = (String)RegKey0.GetValue("Key3", "");
                 keyString4 = (String)RegKey0.GetValue("Key4", "");
 
-                BackgroudPicPath = (String)RegKey0.GetValue("BackgroundPicPath", "");
+                BackgroundPicPath = (String)RegKey0.GetValue("BackgroundPicPath", "");
                 // Cast fails if the value was stored as anything but a DWord. Any failure here
                 // jumps to the catch block and resets every field, not just the bad one.
                 BackgroundType  = (Int32)RegKey0.GetValue("BackgroundType", 1);
@@ -57,7 +57,7 @@ namespace SolteLio
                 keyString2 = "";
                 keyString3 = "";
                 keyString4 = "";
-                BackgroudPicPath = "";
+                BackgroundPicPath = "";
                 BackgroundType = 1;
             }
         }
@@ -76,7 +76,7 @@ namespace SolteLio
             RegKey0.SetValue("Key3", keyString3, RegistryValueKind.String);
             RegKey0.SetValue("Key4", keyString4, RegistryValueKind.String);
 
-            RegKey0.SetValue("BackgroundPicPath", BackgroudPicPath, RegistryValueKind.String);
+            RegKey0.SetValue("BackgroundPicPath", BackgroundPicPath, RegistryValueKind.String);
             // Written as a DWord so that the Int32 cast in load matches.
             RegKey0.SetValue("BackgroundType", BackgroundType, RegistryValueKind.DWord);
             RegKey0.Close();

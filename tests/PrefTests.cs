@@ -37,11 +37,11 @@ public class PrefTests
         Assert.EndsWith("(試用中)", form.Text);
         Ui.Close(form);
 
-        PrefData.FontNameForPrint = PrefData.BackgroudPicPath = PrefData.keyString1 = PrefData.keyString4 = "";
+        PrefData.FontNameForPrint = PrefData.BackgroundPicPath = PrefData.keyString1 = PrefData.keyString4 = "";
         PrefData.BackgroundType = 0;
         PrefData.load();
         Assert.Equal(new object[] { "IPAGothic", 2, picture, "1111", "4444" },
-            new object[] { PrefData.FontNameForPrint, PrefData.BackgroundType, PrefData.BackgroudPicPath, PrefData.keyString1, PrefData.keyString4 });
+            new object[] { PrefData.FontNameForPrint, PrefData.BackgroundType, PrefData.BackgroundPicPath, PrefData.keyString1, PrefData.keyString4 });
     }
 
     [Fact]
