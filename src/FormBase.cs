@@ -217,11 +217,10 @@ namespace SolteLio
             if (strikin.Length != 0) strikin = "一、金 " + strikin + "円 也";
             else strikin = "一、" + kin + " 也";
             aten = aten + " 様";
-            string tmpatdata = aten;
             // The " 様" is added before splitting, so it always lands in the last ';' segment. With
             // two or more segments, only the last two are drawn: the second-to-last in the smaller
             // font, the last in the larger one. Segments before those are not drawn.
-            string[] atlist = tmpatdata.Split(';');
+            string[] atlist = aten.Split(';');
 
             // Long text is fitted by stretching the box and squashing it back. If the measured
             // height exceeds 280, the ratio becomes larger than 1. The box height is multiplied by
@@ -439,8 +438,7 @@ namespace SolteLio
                 if (strikin.Length != 0) strikin = "一、金 " + strikin + "円 也";
                 else strikin = "一、" + kin + " 也";
                 aten = aten + " 様";
-                string tmpatdata = aten;
-                string[] atlist = tmpatdata.Split(';');
+                string[] atlist = aten.Split(';');
 
                 SizeF rcText1_size = e.Graphics.MeasureString(strikin, printFont1,(int)(80*hyoujiritsu), sf1);
                 float rc1ratio = rcText1_size.Height / (280 * hyoujiritsu);
