@@ -234,8 +234,8 @@ namespace SolteLio
 
 
             if (atlist.Length == 1) {
-                SizeF rc2pText_size = e.Graphics.MeasureString(aten, printFont2, 76, sf2);
-                float rc2ratio = rc2pText_size.Height / 242;
+                SizeF rcText2_size = e.Graphics.MeasureString(aten, printFont2, 76, sf2);
+                float rc2ratio = rcText2_size.Height / 242;
                 if (rc2ratio < 1) rc2ratio = 1;
                 RectangleF rcText2 = new RectangleF(16, 67 * rc2ratio, 65, 242 * rc2ratio);
                 // ScaleTransform with Append multiplies onto the current transform. Each later
@@ -247,12 +247,12 @@ namespace SolteLio
                 e.Graphics.DrawString(atlist[0], printFont2, blackBrush, rcText2, sf2);
 
             } else {
-                SizeF rc2pText_size = e.Graphics.MeasureString(atlist[atlist.Length - 2], printFont3, 76, sf3);
-                SizeF rc3pText_size = e.Graphics.MeasureString(atlist[atlist.Length - 1], printFont2, 76, sf4);
+                SizeF rcText2_size = e.Graphics.MeasureString(atlist[atlist.Length - 2], printFont3, 76, sf3);
+                SizeF rcText3_size = e.Graphics.MeasureString(atlist[atlist.Length - 1], printFont2, 76, sf4);
 
-                float rc2ratio = rc2pText_size.Height / 180;
+                float rc2ratio = rcText2_size.Height / 180;
                 if (rc2ratio < 1) rc2ratio = 1; 
-                float rc3ratio = rc3pText_size.Height / 220;
+                float rc3ratio = rcText3_size.Height / 220;
                 if (rc3ratio < 1) rc3ratio = 1;
                 RectangleF rcText2 = new RectangleF(70, 67 * rc2ratio, 65, 242 * rc2ratio);
                 RectangleF rcText3 = new RectangleF(16, 67 * rc3ratio, 65, 242 * rc3ratio);
@@ -446,8 +446,8 @@ namespace SolteLio
                 RectangleF rcText1 = new RectangleF(120 * hyoujiritsu, 17 * rc1ratio * hyoujiritsu, 80 * hyoujiritsu, 286 * rc1ratio * hyoujiritsu);
 
                     if(atlist.Length == 1){
-                        SizeF rc2pText_size = e.Graphics.MeasureString(atlist[0], printFont2,(int)(76*hyoujiritsu), sf2);
-                        float rc2ratio = rc2pText_size.Height / (242 * hyoujiritsu);
+                        SizeF rcText2_size = e.Graphics.MeasureString(atlist[0], printFont2,(int)(76*hyoujiritsu), sf2);
+                        float rc2ratio = rcText2_size.Height / (242 * hyoujiritsu);
                         if (rc2ratio < 1) rc2ratio = 1; //printFilter
                         RectangleF rcText2 = new RectangleF(16 * hyoujiritsu, 67 * rc2ratio * hyoujiritsu, 65 * hyoujiritsu, 242 * rc2ratio * hyoujiritsu);
                             e.Graphics.ScaleTransform(1, (1 / rc1ratio), System.Drawing.Drawing2D.MatrixOrder.Append);
@@ -456,12 +456,12 @@ namespace SolteLio
                             e.Graphics.DrawString(atlist[0], printFont2, blackBrush, rcText2, sf2);
                             
                     } else {
-                        SizeF rc2pText_size = e.Graphics.MeasureString(atlist[atlist.Length - 2], printFont3, (int)(76*hyoujiritsu), sf3);
-                        SizeF rc3pText_size = e.Graphics.MeasureString(atlist[atlist.Length - 1], printFont2, (int)(76*hyoujiritsu), sf4);
+                        SizeF rcText2_size = e.Graphics.MeasureString(atlist[atlist.Length - 2], printFont3, (int)(76*hyoujiritsu), sf3);
+                        SizeF rcText3_size = e.Graphics.MeasureString(atlist[atlist.Length - 1], printFont2, (int)(76*hyoujiritsu), sf4);
 
-                        float rc2ratio = rc2pText_size.Height / (180 * hyoujiritsu);
+                        float rc2ratio = rcText2_size.Height / (180 * hyoujiritsu);
                         if (rc2ratio < 1) rc2ratio = 1; //printFilter
-                        float rc3ratio = rc3pText_size.Height / (220 * hyoujiritsu);
+                        float rc3ratio = rcText3_size.Height / (220 * hyoujiritsu);
                         if (rc3ratio < 1) rc3ratio = 1; //printFilter
 
                         RectangleF rcText2 = new RectangleF(70 * hyoujiritsu, 67 * rc2ratio*hyoujiritsu, 65*hyoujiritsu, 242 * rc2ratio*hyoujiritsu);
