@@ -197,17 +197,17 @@ namespace SolteLio
             sf4.Alignment = StringAlignment.Far;
             sf4.LineAlignment = StringAlignment.Near;
 
-            // The text columns are read by index: column 2 holds the name and column 4 holds the
-            // amount text. A null value, or no current row, falls back to "".
+            // The name (宛名) and the amount text (内容) are read from the current row. A null value,
+            // or no current row, falls back to "".
             string aten = "";
             string kin = "";
             try {
-                kin = (string)dataGridView1[4, dataGridView1.CurrentRow.Index].Value ?? "";
+                kin = (string)dataGridView1[naiyouDataGridViewTextBoxColumn.Index, dataGridView1.CurrentRow.Index].Value ?? "";
             } catch {
                 kin = "";
             }
             try {
-                aten = (string)dataGridView1[2, dataGridView1.CurrentRow.Index].Value;
+                aten = (string)dataGridView1[atenaDataGridViewTextBoxColumn.Index, dataGridView1.CurrentRow.Index].Value;
             } catch {
                 aten = "";
             }
@@ -342,7 +342,7 @@ namespace SolteLio
             checkLine = 0;
             printPageCount = 0;
             for (int i = 0; i < dataGridView1.Rows.Count-1; i++) { 
-                if((bool)dataGridView1[0,i].FormattedValue) printPageCount++;
+                if((bool)dataGridView1[checkDataGridViewCheckBoxColumn.Index,i].FormattedValue) printPageCount++;
             }
 
             System.Drawing.Printing.PrinterSettings ps = new System.Drawing.Printing.PrinterSettings();
@@ -419,18 +419,18 @@ namespace SolteLio
             // In checked-only mode this skips unticked rows. checkLine then points at the next
             // ticked row, and Rows.Count-1 keeps the trailing new-entry row out of the scan.
             if (checkPrintflg) //checkflg==true
-                while (checkLine < (dataGridView1.Rows.Count-1) && !(bool)dataGridView1[0, checkLine].FormattedValue) checkLine++;
+                while (checkLine < (dataGridView1.Rows.Count-1) && !(bool)dataGridView1[checkDataGridViewCheckBoxColumn.Index, checkLine].FormattedValue) checkLine++;
 
             // printPageCount was fixed by the button handler. Once it is exceeded, nothing is
             // drawn and HasMorePages stays at its default, so the job ends.
             if (printPage <= printPageCount) {
                 try {
-                        kin = (string)dataGridView1[4, checkLine].Value;
+                        kin = (string)dataGridView1[naiyouDataGridViewTextBoxColumn.Index, checkLine].Value;
                 } catch {
                         kin = "";
                 }
                 try {
-                        aten = (string)dataGridView1[2, checkLine].Value;
+                        aten = (string)dataGridView1[atenaDataGridViewTextBoxColumn.Index, checkLine].Value;
                 } catch {
                         aten = "";
                 }
@@ -489,19 +489,19 @@ namespace SolteLio
         }
 
         /// <summary>
-        /// Sets or clears the tick in column 0 on every data row, skipping the new-entry row.
+        /// Sets or clears the tick (チ) on every data row, skipping the new-entry row.
         /// </summary>
         private void buttonAllCheck_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < (dataGridView1.Rows.Count-1); i++) {
-                dataGridView1[0, i].Value = true;
+                dataGridView1[checkDataGridViewCheckBoxColumn.Index, i].Value = true;
             }
         }
 
         private void buttonClearAll_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < (dataGridView1.Rows.Count-1); i++) {
-                dataGridView1[0, i].Value = false;
+                dataGridView1[checkDataGridViewCheckBoxColumn.Index, i].Value = false;
             }
         }
 
