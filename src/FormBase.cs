@@ -168,8 +168,8 @@ namespace SolteLio
         }
 
         /// <summary>
-        /// Preview of the current row. It uses the same layout as printPageCount's pages, at scale
-        /// 1 in the 227 x 321 box.
+        /// Preview of the current row. It uses the same layout as printDocument1_PrintPage's pages,
+        /// at scale 1 in the 227 x 321 box.
         /// </summary>
         private void pictureBox1_Paint(object sender, PaintEventArgs e)
         {
@@ -288,7 +288,7 @@ namespace SolteLio
             for(int i = 1;i <= inStr.Length;i++){
                 inint = (int)Char.GetNumericValue(inStr, inStr.Length - i);
                 if (inint != 0) {
-                    // A 1 in the tens, hundreds, ten-thousands or hundred-thousands place is
+                    // A 1 in the tens, hundreds, hundred-thousands or millions place is
                     // written with the place character alone, e.g. "10" gives 十, not 壱十. A 1 in
                     // the thousands or ten-thousands place keeps 壱.
                     if (!((i == 2 || i == 3 || i == 6 || i == 7) && inint == 1)) retStr = icstr.Substring(inint - 1, 1) + (i >= 2 ? tistr.Substring(i - 2, 1) : "") + retStr;
@@ -418,7 +418,7 @@ namespace SolteLio
             string kin = "";
             // In checked-only mode this skips unticked rows. checkLine then points at the next
             // ticked row, and Rows.Count-1 keeps the trailing new-entry row out of the scan.
-            if (checkPrintflg) //checkflg==true
+            if (checkPrintflg)
                 while (checkLine < (dataGridView1.Rows.Count-1) && !(bool)dataGridView1[checkDataGridViewCheckBoxColumn.Index, checkLine].FormattedValue) checkLine++;
 
             // printPageCount was fixed by the button handler. Once it is exceeded, nothing is
